@@ -1,0 +1,83 @@
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using vvAnim;
+
+namespace tortevio
+{
+	/// <summary>
+	/// Arrow indicator that displays one of two pictures. On and Off switch which picture is shown.
+	/// </summary>
+	public class Nyil : System.Windows.Forms.PictureBox
+	{
+		private System.ComponentModel.IContainer components;
+
+		private System.Drawing.Bitmap onImage;
+		private System.Drawing.Bitmap offImage;
+
+
+		protected override void Dispose( bool disposing )
+		{
+			if (disposing && components != null) components.Dispose();
+			base.Dispose( disposing );
+		}
+		private void InitializeComponent()
+		{
+            this.components = new System.ComponentModel.Container();
+		}
+		#region Nyil osztaly
+		[
+			Category("Behavior"),
+			Description("Specifies the type of the next form in the wizard."),
+			Browsable( true ),
+			EditorBrowsable( EditorBrowsableState.Always )
+		]
+		public System.Drawing.Bitmap OnImage
+		{
+			get {return this.onImage;}
+			set {this.onImage = value;}
+		}
+
+		[
+			Category("Behavior"),
+			Description("Specifies the type of the next form in the wizard."),
+			Browsable( true ),
+			EditorBrowsable( EditorBrowsableState.Always )
+		]
+		public System.Drawing.Bitmap OffImage
+		{
+			get {return this.offImage;}
+			set {this.offImage = value;}
+		}
+
+		/// <summary>
+		/// CTor.
+		/// </summary>
+		public Nyil()
+		{
+			// This call is required by the Windows.Forms Form Designer.
+			InitializeComponent();
+
+			this.Image = this.onImage;
+
+
+		}
+
+
+		/// <summary>
+		/// Setting OnImage or OffImage only stores the picture. The display changes when On or Off
+		/// is called afterwards.
+		/// </summary>
+		public void On()
+		{
+			this.Image = this.onImage;
+		}
+
+		public void Off()
+		{
+			this.Image = this.OffImage;
+		}
+		#endregion
+	}
+}

@@ -13,8 +13,8 @@ namespace tortevio
 	{
 		private System.ComponentModel.IContainer components;
 
-		private System.Drawing.Bitmap onImage;
-		private System.Drawing.Bitmap offImage;
+		private System.Drawing.Image onImage;
+		private System.Drawing.Image offImage;
 
 
 		protected override void Dispose( bool disposing )
@@ -33,7 +33,7 @@ namespace tortevio
 			Browsable( true ),
 			EditorBrowsable( EditorBrowsableState.Always )
 		]
-		public System.Drawing.Bitmap OnImage
+		public System.Drawing.Image OnImage
 		{
 			get {return this.onImage;}
 			set {this.onImage = value;}
@@ -45,7 +45,7 @@ namespace tortevio
 			Browsable( true ),
 			EditorBrowsable( EditorBrowsableState.Always )
 		]
-		public System.Drawing.Bitmap OffImage
+		public System.Drawing.Image OffImage
 		{
 			get {return this.offImage;}
 			set {this.offImage = value;}

@@ -969,6 +969,7 @@ namespace tortevio
                         this.rajzPanel1.cursor_x = this.rajzPanel1.utolso_x;
                         this.rajzPanel1.cursor_y = this.rajzPanel1.utolso_y;
                         this.rajzPanel1.Refresh();
+                        this.eredmPanel.Ido = int.Parse(element.Attributes["ido"].Value);
                         this.eredmPanel.Hibak = int.Parse(element.Attributes["hiba"].Value);
                     }
                 }
@@ -985,8 +986,8 @@ namespace tortevio
             Lepes tag = (Lepes)this.list.Items[this.listIndex].Tag;
             this.list.Items[this.listIndex].ImageIndex = 0;
             this.rajzPanel1.lepesek.Add(new Lepes(tag.kod, tag.text, tag.x, tag.y, this.listIndex));
-            this.rajzPanel1.utolso_x = this.rajzPanel1.cursor_x;
-            this.rajzPanel1.utolso_y = this.rajzPanel1.cursor_y;
+            this.rajzPanel1.utolso_x = tag.x;
+            this.rajzPanel1.utolso_y = tag.y;
             if (this.listIndex < (this.list.Items.Count - 1))
             {
                 this.listIndex++;

@@ -26,10 +26,6 @@ namespace vvAnim
             {
                 FrameDimension ido = new FrameDimension(kep.FrameDimensionsList[0]);
                 int kepek = kep.GetFrameCount(ido);
-                // Frame times are in hundredths of a second, four bytes a frame.
-                byte[] kesesek = null;
-                foreach (PropertyItem pi in kep.PropertyItems)
-                    if (pi.Id == 0x5100) kesesek = pi.Value;
                 int kocka = 0;
 
                 frm.FormBorderStyle = FormBorderStyle.None;
@@ -50,7 +46,7 @@ namespace vvAnim
                         return;
                     }
                     kep.SelectActiveFrame(ido, kocka);
-                    timer.Interval = Keses(kesesek, kocka);
+                    timer.Interval = Keses(kep, kocka);
                     frm.Invalidate();
                 };
                 if (megszakithato)
@@ -60,17 +56,22 @@ namespace vvAnim
                     frm.KeyDown += delegate { frm.Close(); };
                 }
                 kep.SelectActiveFrame(ido, 0);
-                timer.Interval = Keses(kesesek, 0);
+                timer.Interval = Keses(kep, 0);
                 timer.Start();
                 frm.ShowDialog();
             }
         }
 
-        private static int Keses(byte[] kesesek, int kocka)
+        /// <summary>
+        /// The time of the selected frame in milliseconds. The frame-delay property holds four
+        /// bytes a frame in hundredths of a second: for every frame under GDI+, for the selected
+        /// one under libgdiplus.
+        /// </summary>
+        private static int Keses(Image kep, int kocka)
         {
-            int szazad = 0;
-            if (kesesek != null && kesesek.Length >= (kocka + 1) * 4)
-                szazad = BitConverter.ToInt32(kesesek, kocka * 4);
+            if (Array.IndexOf(kep.PropertyIdList, 0x5100) < 0) return 100;
+            byte[] kesesek = kep.GetPropertyItem(0x5100).Value;
+            int szazad = BitConverter.ToInt32(kesesek, kesesek.Length >= (kocka + 1) * 4 ? kocka * 4 : 0);
             return Math.Max(szazad, 1) * 10;
         }
     }

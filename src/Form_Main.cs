@@ -1150,6 +1150,7 @@ namespace tortevio
                     item2.ImageIndex = -1;
                 }
                 this.rajzPanel1.Refresh();
+                this.eredmPanel.Reset();
                 this.listIndex = 0;
                 Lepes tag = (Lepes)this.list.Items[this.listIndex].Tag;
                 // A pattern with several groups begins with a new-start item. It is recorded at

@@ -267,6 +267,22 @@ namespace tortevio.Tests
             Assert.Equal(new[] { "1", "Anna", "1", "0:03" }, sor);
             XmlElement jatekos = (XmlElement)Common.GetEredmeny("Háromszög").FirstChild;
             Assert.Equal("3", jatekos.GetAttribute("ido"));
+
+            // A second round of the same pattern, without loading it again, counts only itself.
+            Valaszol<Form_Eredmeny>(e =>
+            {
+                jutalom = ((Bitmap)e.panel.BackgroundImage).GetPixel(0, 0);
+                Katt(e, "imbTovabb_Click");
+            });
+            Katt(f, "imbKezd_Click");
+            for (int i = 0; i < 3; i++) Katt(f, "timer1_Tick");
+            Pont(f, 8, 8);
+            Pont(f, 5, 5);
+            Pont(f, 2, 8);
+
+            Assert.Equal(Properties.Resources.Jutalom_kivalo.GetPixel(0, 0), jutalom);
+            jatekos = (XmlElement)Common.GetEredmeny("Háromszög").FirstChild;
+            Assert.Equal(new[] { "1", "0" }, new[] { jatekos.GetAttribute("ido"), jatekos.GetAttribute("hiba") });
         }
 
         [Fact]

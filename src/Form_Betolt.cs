@@ -736,7 +736,11 @@ namespace tortevio
                 foreach (string pont in pponts.pont)
                 {
                     //Draw step code
-                    e.Graphics.DrawString(pont.ToUpper(), drawFont, sbBrush, new PointF(10 + darab * 20, 25 + ido * 5));
+                    // At the code's place through the world transform: libgdiplus takes a DrawString
+                    // origin on a millimetre printer page in points.
+                    e.Graphics.TranslateTransform(10 + darab * 20, 25 + ido * 5);
+                    e.Graphics.DrawString(pont.ToUpper(), drawFont, sbBrush, new PointF(0, 0));
+                    e.Graphics.ResetTransform();
                     // Codes fill a column top to bottom, sorok at a time, then continue in the
                     // next column. For example, 20 codes in 3 rows make 7 columns.
                     if (ido < sorok - 1)

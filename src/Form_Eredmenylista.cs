@@ -103,7 +103,7 @@ namespace tortevio
                     l.Font = new System.Drawing.Font("Microsoft Sans Serif", 16F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
                     l.ForeColor = System.Drawing.Color.Gold;
                     l.Location = new System.Drawing.Point(363, 232 + (int)(31.2 * (s - 1)));
-                    l.Size = new Size(47, 23);
+                    l.Size = new Size(47, 27);
                     l.TextAlign = ContentAlignment.MiddleRight;
                     l.Text = item.Attributes["hiba"].Value;
                     Controls.Add(l);
@@ -113,7 +113,7 @@ namespace tortevio
                     l.Font = new System.Drawing.Font("Microsoft Sans Serif", 16F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
                     l.ForeColor = System.Drawing.Color.Gold;
                     l.Location = new System.Drawing.Point(415, 232 + (int)(31.2 * (s - 1)));
-                    l.Size = new Size(82, 23);
+                    l.Size = new Size(82, 27);
                     l.TextAlign = ContentAlignment.MiddleRight;
                     // The value must be an integer. The format puts a colon before the last two
                     // digits: 205 becomes "2:05", and 5 becomes "0:05".

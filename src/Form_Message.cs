@@ -99,7 +99,6 @@ namespace tortevio
         {
             InitializeComponent();
             InitControls();
-            this.Text = cim;
             lblCim.Text = cim;
             lblUzenet.Text = uzenet;
         }

@@ -115,7 +115,6 @@ namespace tortevio
             this.Name = "Form_Regisztracio";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Regisztráció";
             ((System.ComponentModel.ISupportInitialize)(this.imbOk)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.imbMegse)).EndInit();
             this.ResumeLayout(false);

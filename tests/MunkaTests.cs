@@ -24,7 +24,7 @@ namespace tortevio.Tests
             bool megse = true, foablak = false;
             Valaszol<Form_Message>(f =>
             {
-                cim = f.Text;
+                cim = Mezo<Label>(f, "lblCim").Text;
                 megse = f.imbMegse.Visible;
                 foablak = Application.OpenForms.OfType<Form_Main>().Any();
                 Katt(f, "imbOk_Click");

@@ -24,10 +24,16 @@ namespace tortevio
             {
                 xConfig.Load(ConfigFile);
             }
-            catch
+            catch (Exception ex)
             {
                 if (!Directory.Exists(Path.GetDirectoryName(ConfigFile)))
                     Directory.CreateDirectory(Path.GetDirectoryName(ConfigFile));
+                // A file that was read but is not valid XML is kept beside the new one, so the next
+                // save does not overwrite its states and results.
+                if (ex is XmlException)
+                    File.Copy(ConfigFile, ConfigFile + ".bak", true);
+                // A failed load leaves the nodes read before the error in the document.
+                xConfig = new XmlDocument();
 
                 xConfig.AppendChild(xConfig.CreateXmlDeclaration("1.0", "windows-1250", null));
                 xConfig.AppendChild(xConfig.CreateElement("varazsvonal"));

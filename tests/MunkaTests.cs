@@ -404,6 +404,11 @@ namespace tortevio.Tests
             h.Close();
             Common.xConfig = null;
             Assert.Null(Common.OlvasAllapot());
+
+            // A config file cut short is read as an empty one instead of ending the program.
+            File.WriteAllText(Path.Combine(mappa, "Varazsvonal.config"), "<?xml version=\"1.0\"?><varazsvonal><allapot nev=\"Anna\">");
+            Common.xConfig = null;
+            Assert.Null(Common.OlvasAllapot());
         }
     }
 }

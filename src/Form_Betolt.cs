@@ -536,6 +536,7 @@ namespace tortevio
             }
             else
             {
+                if (pcbPreview.Image != null) pcbPreview.Image.Dispose();
                 pcbPreview.Image = null;
             }
         }
@@ -557,6 +558,7 @@ namespace tortevio
 
             //Create bitmap for drawing
             Bitmap picture = new Bitmap(160, 160);
+            if (pcbPreview.Image != null) pcbPreview.Image.Dispose();
             pcbPreview.Image = picture;
             //Create graphic context
             Graphics g = Graphics.FromImage(picture);
@@ -564,6 +566,7 @@ namespace tortevio
             DrawGrid(g, minta);
             //Draw image
             DrawImage(g, minta);
+            g.Dispose();
             //Refresh picturebox
             pcbPreview.Refresh();
         }
@@ -661,35 +664,41 @@ namespace tortevio
         {
             Cursor.Current = Cursors.WaitCursor;
             
-            // Any error while setting up or printing ends here without a message.
+            // Any error while setting up or printing ends here with a message.
             try
             {
-                PrintDocument pd = new PrintDocument();
+                using (PrintDocument pd = new PrintDocument())
+                {
 
-                // No printing progress dialog is shown.
-                pd.PrintController = new StandardPrintController();
-                pd.PrintPage += new PrintPageEventHandler(pd_PrintPage);
+                    // No printing progress dialog is shown.
+                    pd.PrintController = new StandardPrintController();
+                    pd.PrintPage += new PrintPageEventHandler(pd_PrintPage);
                 
-                //Calculate scale
-                osztas = 190 / (float)minta.width;
-                if (190 / (float)minta.height < osztas)
-                    osztas = 190 / (float)minta.height;
-                // Cells are capped at 10 mm. For example, width 20 and height 15 give min(9.5,
-                // 12.67) = 9.5.
-                if (osztas > 10) osztas = 10;
-                //Calculate start position
-                eltx = 10 + ((float)190 - minta.width * osztas) / 2;
-                // The step codes take ceil(Lepes()/9) rows of 5 mm below the top. For example, 20
-                // gives 3 rows, so the grid may start at 30 + 15 = 45 mm.
-                float fekves = 30 + (float)Math.Ceiling(minta.Lepes() / (decimal)9) * 5 ;
-                // This centres the grid vertically between fekves and 10 mm above the 297 mm page
-                // bottom.
-                elty = fekves + ((float)(297-fekves-10) - minta.height * osztas) / 2;
+                    //Calculate scale
+                    osztas = 190 / (float)minta.width;
+                    if (190 / (float)minta.height < osztas)
+                        osztas = 190 / (float)minta.height;
+                    // Cells are capped at 10 mm. For example, width 20 and height 15 give min(9.5,
+                    // 12.67) = 9.5.
+                    if (osztas > 10) osztas = 10;
+                    //Calculate start position
+                    eltx = 10 + ((float)190 - minta.width * osztas) / 2;
+                    // The step codes take ceil(Lepes()/9) rows of 5 mm below the top. For example, 20
+                    // gives 3 rows, so the grid may start at 30 + 15 = 45 mm.
+                    float fekves = 30 + (float)Math.Ceiling(minta.Lepes() / (decimal)9) * 5 ;
+                    // This centres the grid vertically between fekves and 10 mm above the 297 mm page
+                    // bottom.
+                    elty = fekves + ((float)(297-fekves-10) - minta.height * osztas) / 2;
 
-                pd.Print();
+                    pd.Print();
+                }
             }
-            catch 
+            catch (Exception ex)
             {
+                Form_Message frmHiba = new Form_Message("Nem sikerült nyomtatni!", ex.Message);
+                frmHiba.imbMegse.Visible = false;
+                frmHiba.ShowDialog();
+                frmHiba.Dispose();
             }
             Cursor.Current = Cursors.Default;
         }
@@ -756,7 +765,10 @@ namespace tortevio
 
                 }
             }
-
+            penKek.Dispose();
+            penFekete.Dispose();
+            sbBrush.Dispose();
+            drawFont.Dispose();
         }
         #endregion
     }

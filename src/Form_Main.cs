@@ -1441,38 +1441,44 @@ namespace tortevio
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                PrintDocument prdoc = new PrintDocument();
+                using (PrintDocument prdoc = new PrintDocument())
+                {
 
-                // StandardPrintController prints without the status dialog.
-                prdoc.PrintController = new StandardPrintController();
+                    // StandardPrintController prints without the status dialog.
+                    prdoc.PrintController = new StandardPrintController();
 
-                prdoc.PrintPage += pd_PrintPage;
+                    prdoc.PrintPage += pd_PrintPage;
                 
-                // Layout is in millimetres on a 297 mm high page with 190 mm of usable width. The
-                // cell size fits the larger side into 190 mm and is capped at 10 mm.
-                this.osztas = 190F / minta.width;
-                if ((190F / minta.height) < this.osztas)
-                {
-                    this.osztas = 190F / minta.height;
+                    // Layout is in millimetres on a 297 mm high page with 190 mm of usable width. The
+                    // cell size fits the larger side into 190 mm and is capped at 10 mm.
+                    this.osztas = 190F / minta.width;
+                    if ((190F / minta.height) < this.osztas)
+                    {
+                        this.osztas = 190F / minta.height;
+                    }
+                    if (this.osztas > 10f)
+                    {
+                        this.osztas = 10f;
+                    }
+                    // Centres the grid horizontally in the band from 10 to 200 mm.
+                    this.eltx = 10f + ((190F - (minta.width * this.osztas)) / 2F);
+                    // The step codes are listed above the grid in 5 mm rows, ceil(Lepes/9) rows per
+                    // column. The grid therefore starts below 30 mm plus that block.
+                    float num = 30f + (((float)Math.Ceiling(minta.Lepes() / 9M)) * 5f);
+                    // Centres the grid between the code block and a 10 mm bottom margin. Example: 20
+                    // by 15 cells and 27 steps give osztas 9.5, eltx 10, num 45 and elty 94.75.
+                    this.elty = num + ((((297F - num) - 10F) - (minta.height * this.osztas)) / 2F);
+                    prdoc.Print();
                 }
-                if (this.osztas > 10f)
-                {
-                    this.osztas = 10f;
-                }
-                // Centres the grid horizontally in the band from 10 to 200 mm.
-                this.eltx = 10f + ((190F - (minta.width * this.osztas)) / 2F);
-                // The step codes are listed above the grid in 5 mm rows, ceil(Lepes/9) rows per
-                // column. The grid therefore starts below 30 mm plus that block.
-                float num = 30f + (((float)Math.Ceiling(minta.Lepes() / 9M)) * 5f);
-                // Centres the grid between the code block and a 10 mm bottom margin. Example: 20
-                // by 15 cells and 27 steps give osztas 9.5, eltx 10, num 45 and elty 94.75.
-                this.elty = num + ((((297F - num) - 10F) - (minta.height * this.osztas)) / 2F);
-                prdoc.Print();
             }
-            catch
+            catch (Exception ex)
             {
+                Form_Message frmHiba = new Form_Message("Nem sikerült nyomtatni!", ex.Message);
+                frmHiba.imbMegse.Visible = false;
+                frmHiba.ShowDialog();
+                frmHiba.Dispose();
             }
-            // Any exception from printing is caught above, so the cursor is always restored.
+            // Any exception from printing is caught and shown above, so the cursor is restored.
             Cursor.Current = Cursors.Default;
         }
 
@@ -1524,6 +1530,10 @@ namespace tortevio
                     }
                 }
             }
+            pen1.Dispose();
+            pen2.Dispose();
+            brush.Dispose();
+            font.Dispose();
         }
 
         private void imsHang_Click(object sender, EventArgs e)

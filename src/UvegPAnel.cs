@@ -34,7 +34,7 @@ namespace tortevio
             //left image
             pe.Graphics.DrawImage(imgLeft, new Rectangle(0, 0, imgLeft.Width, imgLeft.Height), 0, 0, imgLeft.Width, imgLeft.Height, GraphicsUnit.Pixel);
             //right image
-            pe.Graphics.DrawImage(imgRight, new Rectangle(Width - imgLeft.Width, 0, imgRight.Width, imgRight.Height), 0, 0, imgRight.Width, imgRight.Height, GraphicsUnit.Pixel);
+            pe.Graphics.DrawImage(imgRight, new Rectangle(Width - imgRight.Width, 0, imgRight.Width, imgRight.Height), 0, 0, imgRight.Width, imgRight.Height, GraphicsUnit.Pixel);
             //create and draw texturebrush for centered
             using (TextureBrush tbrush = new TextureBrush(imgFill, new Rectangle(0, 0, imgFill.Width, imgFill.Height)))
             {

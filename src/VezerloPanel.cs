@@ -24,6 +24,8 @@ namespace tortevio
             this.components = new System.ComponentModel.Container();
         }
         #endregion
+        //Háttérkép, egyszer betöltve: a Resources minden olvasáskor új képet ad
+        private Image imgHatter = Properties.Resources.hatter_vezerlopanel3;
         #region Konstruktor
         public VezerloPanel()
         {
@@ -40,7 +42,7 @@ namespace tortevio
         protected override void OnPaint(PaintEventArgs pe)
         {
             //Háttérkép kirajzolása
-            pe.Graphics.DrawImage(Properties.Resources.hatter_vezerlopanel3, 0, 0);
+            pe.Graphics.DrawImage(imgHatter, 0, 0);
             // The base call raises the Paint event, so handlers attached to Paint draw on top of
             // the background image.
             base.OnPaint(pe);

@@ -1162,6 +1162,9 @@ namespace tortevio
                     this.rajzPanel1.lepesek.Add(lepes2);
                     this.rajzPanel1.orig_x = ((Lepes)this.list.Items[this.listIndex].Tag).x;
                     this.rajzPanel1.orig_y = ((Lepes)this.list.Items[this.listIndex].Tag).y;
+                    // After a finished round orig still holds the last group's start.
+                    this.rajzPanel1.utolso_x = tag.x;
+                    this.rajzPanel1.utolso_y = tag.y;
                     this.listIndex++;
                     this.rajzPanel1.Refresh();
                 }

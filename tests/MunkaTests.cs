@@ -199,6 +199,14 @@ namespace tortevio.Tests
             Assert.Equal(new Point(8, 7), new Point(p.utolso_x, p.utolso_y));
             Pont(f, 4, 7);
             Assert.Equal(6, Mezo<int>(f, "listIndex"));
+
+            // Once finished, a new round's first step is counted from the first group's start.
+            Valaszol<Form_Eredmeny>(e => Katt(e, "imbTovabb_Click"));
+            Pont(f, 5, 11);
+            Pont(f, 7, 11);
+            Pont(f, 7, 7);
+            Katt(f, "imbKezd_Click");
+            Assert.Equal(new Point(4, 7), new Point(p.utolso_x, p.utolso_y));
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace tortevio
         {
             this.panel1 = new System.Windows.Forms.Panel();
             this.pcbPreview = new System.Windows.Forms.PictureBox();
-            this.uvegPAnel1 = new tortevio.UvegPAnel();
+            this.uvegPanel1 = new tortevio.UvegPanel();
             this.imsMind = new ImageSwitch();
             this.imsTargy = new ImageSwitch();
             this.imsNoveny = new ImageSwitch();
@@ -62,7 +62,7 @@ namespace tortevio
             this.lblTipus = new System.Windows.Forms.Label();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pcbPreview)).BeginInit();
-            this.uvegPAnel1.SuspendLayout();
+            this.uvegPanel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.imsMind)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.imsTargy)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.imsNoveny)).BeginInit();
@@ -76,7 +76,7 @@ namespace tortevio
             this.panel1.BackgroundImage = global::tortevio.Properties.Resources.betoltes_hatter;
             this.panel1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.panel1.Controls.Add(this.pcbPreview);
-            this.panel1.Controls.Add(this.uvegPAnel1);
+            this.panel1.Controls.Add(this.uvegPanel1);
             this.panel1.Controls.Add(this.listView1);
             this.panel1.Controls.Add(this.lblTipus);
             this.panel1.Location = new System.Drawing.Point(5, 5);
@@ -92,19 +92,19 @@ namespace tortevio
             this.pcbPreview.TabIndex = 9;
             this.pcbPreview.TabStop = false;
             // 
-            // uvegPAnel1
+            // uvegPanel1
             // 
-            this.uvegPAnel1.BackColor = System.Drawing.Color.Transparent;
-            this.uvegPAnel1.Controls.Add(this.imsMind);
-            this.uvegPAnel1.Controls.Add(this.imsTargy);
-            this.uvegPAnel1.Controls.Add(this.imsNoveny);
-            this.uvegPAnel1.Controls.Add(this.imsAllat);
-            this.uvegPAnel1.Controls.Add(this.imbOk);
-            this.uvegPAnel1.Controls.Add(this.imbMegse);
-            this.uvegPAnel1.Location = new System.Drawing.Point(16, 224);
-            this.uvegPAnel1.Name = "uvegPAnel1";
-            this.uvegPAnel1.Size = new System.Drawing.Size(584, 89);
-            this.uvegPAnel1.TabIndex = 8;
+            this.uvegPanel1.BackColor = System.Drawing.Color.Transparent;
+            this.uvegPanel1.Controls.Add(this.imsMind);
+            this.uvegPanel1.Controls.Add(this.imsTargy);
+            this.uvegPanel1.Controls.Add(this.imsNoveny);
+            this.uvegPanel1.Controls.Add(this.imsAllat);
+            this.uvegPanel1.Controls.Add(this.imbOk);
+            this.uvegPanel1.Controls.Add(this.imbMegse);
+            this.uvegPanel1.Location = new System.Drawing.Point(16, 224);
+            this.uvegPanel1.Name = "uvegPanel1";
+            this.uvegPanel1.Size = new System.Drawing.Size(584, 89);
+            this.uvegPanel1.TabIndex = 8;
             // 
             // imsMind
             // 
@@ -243,7 +243,7 @@ namespace tortevio
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pcbPreview)).EndInit();
-            this.uvegPAnel1.ResumeLayout(false);
+            this.uvegPanel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.imsMind)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.imsTargy)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.imsNoveny)).EndInit();
@@ -261,7 +261,7 @@ namespace tortevio
         private ColumnHeader columnHeader2;
         private ColumnHeader columnHeader3;
         private Label lblTipus;
-        private UvegPAnel uvegPAnel1;
+        private UvegPanel uvegPanel1;
         private ImageButton imbMegse;
         private ImageButton imbOk;
         private ImageSwitch imsTargy;

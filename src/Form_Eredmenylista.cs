@@ -39,8 +39,8 @@ namespace tortevio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Shown += new System.EventHandler(this.Form_Eredmenylista_Shown);
-            this.Click += new System.EventHandler(this.Form_Nevjegy_Click);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Form_Nevjegy_KeyDown);
+            this.Click += new System.EventHandler(this.Form_Eredmenylista_Click);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Form_Eredmenylista_KeyDown);
             this.ResumeLayout(false);
         }
 
@@ -54,12 +54,12 @@ namespace tortevio
         /// </summary>
         public string minta;
 
-        private void Form_Nevjegy_Click(object sender, EventArgs e)
+        private void Form_Eredmenylista_Click(object sender, EventArgs e)
         {
             Close();
         }
 
-        private void Form_Nevjegy_KeyDown(object sender, KeyEventArgs e)
+        private void Form_Eredmenylista_KeyDown(object sender, KeyEventArgs e)
         {
             Close();
         }

@@ -27,7 +27,7 @@ namespace tortevio
         private Timer timer1;
         private ImageList imageList1;
         private IdoPanel eredmPanel;
-        private UvegPAnel customControl11;
+        private UvegPanel uvegPanel1;
         private RajzPanel rajzPanel1;
         private ImageButton imbBetolt;
         private ImageButton imbKezd;
@@ -74,7 +74,7 @@ namespace tortevio
         /// <summary>
         /// The pattern being played; minta below is used only for printing.
         /// </summary>
-        private Minta minta1;
+        private Minta jatekMinta;
         private int tc;
         private Nyil kivalasztottNyil;
         private Minta minta;
@@ -112,7 +112,7 @@ namespace tortevio
             this.imbKezd = new ImageButton();
             this.imbMegallit = new ImageButton();
             this.label1 = new Label();
-            this.customControl11 = new UvegPAnel();
+            this.uvegPanel1 = new UvegPanel();
             this.lblLepesSzam = new Label();
             this.pcbNyil_BF = new Nyil();
             this.pcbNyil_B = new Nyil();
@@ -142,7 +142,7 @@ namespace tortevio
             ((ISupportInitialize)this.imbBetolt).BeginInit();
             ((ISupportInitialize)this.imbKezd).BeginInit();
             ((ISupportInitialize)this.imbMegallit).BeginInit();
-            this.customControl11.SuspendLayout();
+            this.uvegPanel1.SuspendLayout();
             ((ISupportInitialize)this.pcbNyil_BF).BeginInit();
             ((ISupportInitialize)this.pcbNyil_B).BeginInit();
             ((ISupportInitialize)this.pcbNyil_BL).BeginInit();
@@ -240,7 +240,7 @@ namespace tortevio
             this.imbBetolt.Size = new Size(153, 48);
             this.imbBetolt.TabIndex = 9;
             this.imbBetolt.TabStop = false;
-            this.imbBetolt.Click += new EventHandler(this.pcbBetolt_Click);
+            this.imbBetolt.Click += new EventHandler(this.imbBetolt_Click);
             // 
             // list
             // 
@@ -305,35 +305,35 @@ namespace tortevio
             this.label1.TabIndex = 5;
             this.label1.Text = "Lépések";
             // 
-            // customControl11
+            // uvegPanel1
             // 
-            this.customControl11.Anchor = ((AnchorStyles)(((AnchorStyles.Bottom | AnchorStyles.Left) 
+            this.uvegPanel1.Anchor = ((AnchorStyles)(((AnchorStyles.Bottom | AnchorStyles.Left) 
                 | AnchorStyles.Right)));
-            this.customControl11.Controls.Add(this.lblLepesSzam);
-            this.customControl11.Controls.Add(this.pcbNyil_BF);
-            this.customControl11.Controls.Add(this.pcbNyil_B);
-            this.customControl11.Controls.Add(this.pcbNyil_BL);
-            this.customControl11.Controls.Add(this.pcbNyil_L);
-            this.customControl11.Controls.Add(this.pcbNyil_JL);
-            this.customControl11.Controls.Add(this.pcbNyil_J);
-            this.customControl11.Controls.Add(this.pcbNyil_JF);
-            this.customControl11.Controls.Add(this.pcbNyil_F);
-            this.customControl11.Controls.Add(this.pcbKez);
-            this.customControl11.Controls.Add(this.pcbSziv);
-            this.customControl11.Controls.Add(this.lblReg);
-            this.customControl11.Controls.Add(this.lblSugo);
-            this.customControl11.Controls.Add(this.imbPrint);
-            this.customControl11.Controls.Add(this.imsLepes);
-            this.customControl11.Controls.Add(this.imsHang);
-            this.customControl11.Controls.Add(this.imbNagyit);
-            this.customControl11.Controls.Add(this.imbKicsinyit);
-            this.customControl11.Controls.Add(this.lblNevjegy);
-            this.customControl11.Controls.Add(this.label2);
-            this.customControl11.Controls.Add(this.lblKov);
-            this.customControl11.Location = new Point(244, 376);
-            this.customControl11.Name = "customControl11";
-            this.customControl11.Size = new Size(544, 173);
-            this.customControl11.TabIndex = 7;
+            this.uvegPanel1.Controls.Add(this.lblLepesSzam);
+            this.uvegPanel1.Controls.Add(this.pcbNyil_BF);
+            this.uvegPanel1.Controls.Add(this.pcbNyil_B);
+            this.uvegPanel1.Controls.Add(this.pcbNyil_BL);
+            this.uvegPanel1.Controls.Add(this.pcbNyil_L);
+            this.uvegPanel1.Controls.Add(this.pcbNyil_JL);
+            this.uvegPanel1.Controls.Add(this.pcbNyil_J);
+            this.uvegPanel1.Controls.Add(this.pcbNyil_JF);
+            this.uvegPanel1.Controls.Add(this.pcbNyil_F);
+            this.uvegPanel1.Controls.Add(this.pcbKez);
+            this.uvegPanel1.Controls.Add(this.pcbSziv);
+            this.uvegPanel1.Controls.Add(this.lblReg);
+            this.uvegPanel1.Controls.Add(this.lblSugo);
+            this.uvegPanel1.Controls.Add(this.imbPrint);
+            this.uvegPanel1.Controls.Add(this.imsLepes);
+            this.uvegPanel1.Controls.Add(this.imsHang);
+            this.uvegPanel1.Controls.Add(this.imbNagyit);
+            this.uvegPanel1.Controls.Add(this.imbKicsinyit);
+            this.uvegPanel1.Controls.Add(this.lblNevjegy);
+            this.uvegPanel1.Controls.Add(this.label2);
+            this.uvegPanel1.Controls.Add(this.lblKov);
+            this.uvegPanel1.Location = new Point(244, 376);
+            this.uvegPanel1.Name = "uvegPanel1";
+            this.uvegPanel1.Size = new Size(544, 173);
+            this.uvegPanel1.TabIndex = 7;
             // 
             // lblLepesSzam
             // 
@@ -626,7 +626,7 @@ namespace tortevio
             this.ClientSize = new Size(792, 556);
             this.Controls.Add(this.vezerloPanel1);
             this.Controls.Add(this.pnlRajzterulet);
-            this.Controls.Add(this.customControl11);
+            this.Controls.Add(this.uvegPanel1);
             this.Controls.Add(this.eredmPanel);
             this.DoubleBuffered = true;
             this.Icon = (Icon)resources.GetObject("$this.Icon");
@@ -645,8 +645,8 @@ namespace tortevio
             ((ISupportInitialize)this.imbBetolt).EndInit();
             ((ISupportInitialize)this.imbKezd).EndInit();
             ((ISupportInitialize)this.imbMegallit).EndInit();
-            this.customControl11.ResumeLayout(false);
-            this.customControl11.PerformLayout();
+            this.uvegPanel1.ResumeLayout(false);
+            this.uvegPanel1.PerformLayout();
             ((ISupportInitialize)this.pcbNyil_BF).EndInit();
             ((ISupportInitialize)this.pcbNyil_B).EndInit();
             ((ISupportInitialize)this.pcbNyil_BL).EndInit();
@@ -876,22 +876,22 @@ namespace tortevio
             // The result is stored only for a named child.
             if (Common.Nev.Trim() != "")
             {
-                Common.MentEredmeny(this.minta1.nev, Common.Nev.Trim(), this.eredmPanel.Ido, this.eredmPanel.Hibak);
+                Common.MentEredmeny(this.jatekMinta.nev, Common.Nev.Trim(), this.eredmPanel.Ido, this.eredmPanel.Hibak);
             }
 
             Form_Eredmeny frm_eredmeny = new Form_Eredmeny();
-            // The reward depends on mistakes relative to minta1.Lepes(): none gives the first
+            // The reward depends on mistakes relative to jatekMinta.Lepes(): none gives the first
             // picture, below 10% the second, below 20% the third, and anything else the last.
             // Example with 30: 1–2 mistakes give the second, 3–5 the third, 6 or more the last.
             if (this.eredmPanel.Hibak == 0)
             {
                 frm_eredmeny.panel.BackgroundImage = Resources.Jutalom_kivalo;
             }
-            else if (this.eredmPanel.Hibak < (this.minta1.Lepes() * 0.1))
+            else if (this.eredmPanel.Hibak < (this.jatekMinta.Lepes() * 0.1))
             {
                 frm_eredmeny.panel.BackgroundImage = Resources.Jutalom_nagyon_jo;
             }
-            else if (this.eredmPanel.Hibak < (this.minta1.Lepes() * 0.2))
+            else if (this.eredmPanel.Hibak < (this.jatekMinta.Lepes() * 0.2))
             {
                 frm_eredmeny.panel.BackgroundImage = Resources.Jutalom_ugyes_vagy;
             }
@@ -899,7 +899,7 @@ namespace tortevio
             {
                 frm_eredmeny.panel.BackgroundImage = Resources.Jutalom_4_gyalorolj_meg;
             }
-            frm_eredmeny.Minta = this.minta1;
+            frm_eredmeny.Minta = this.jatekMinta;
             frm_eredmeny.ShowDialog();
             frm_eredmeny.Dispose();
         }
@@ -1033,7 +1033,7 @@ namespace tortevio
             frm_nevjegy.Dispose();
         }
 
-        private void pcbBetolt_Click(object sender, EventArgs e)
+        private void imbBetolt_Click(object sender, EventArgs e)
         {
             Form_Betolt frm_betolt = new Form_Betolt(Form_Betolt.Tipus.BETOLT);
             if (frm_betolt.ShowDialog() == DialogResult.OK)
@@ -1047,18 +1047,18 @@ namespace tortevio
 
         private void Betolt(object oMinta)
         {
-            this.minta1 = new Minta();
-            this.minta1.Betolt(oMinta);
-            this.rajzPanel1.width = this.minta1.width;
-            this.rajzPanel1.height = this.minta1.height;
+            this.jatekMinta = new Minta();
+            this.jatekMinta.Betolt(oMinta);
+            this.rajzPanel1.width = this.jatekMinta.width;
+            this.rajzPanel1.height = this.jatekMinta.height;
             int origX = 0;
             int origY = 0;
             this.list.Items.Clear();
             // Separate start items are listed only when the pattern has more than one point group.
             // A single group starts from the origin set below.
-            bool flag = this.minta1.pontok.Count > 1;
+            bool flag = this.jatekMinta.pontok.Count > 1;
             bool flag2 = true;
-            foreach (Pontok pontok in this.minta1.pontok)
+            foreach (Pontok pontok in this.jatekMinta.pontok)
             {
                 if (flag2)
                 {
@@ -1589,7 +1589,7 @@ namespace tortevio
                 {
                     if (running)
                     {
-                        Common.MentAllapot(minta1.nev, listIndex, eredmPanel.Ido, eredmPanel.Hibak);
+                        Common.MentAllapot(jatekMinta.nev, listIndex, eredmPanel.Ido, eredmPanel.Hibak);
                     }
                     else
                     {

@@ -16,7 +16,7 @@ namespace tortevio
         private PictureBox digit_mt;
         private PictureBox digit_pe;
         private PictureBox digit_pt;
-        private PictureBox ditit_kp;
+        private PictureBox digit_kp;
         private PictureBox digit_hsz;
         private PictureBox digit_ht;
         private PictureBox digit_he;
@@ -34,7 +34,7 @@ namespace tortevio
             this.digit_mt = new System.Windows.Forms.PictureBox();
             this.digit_pe = new System.Windows.Forms.PictureBox();
             this.digit_pt = new System.Windows.Forms.PictureBox();
-            this.ditit_kp = new System.Windows.Forms.PictureBox();
+            this.digit_kp = new System.Windows.Forms.PictureBox();
             this.digit_hsz = new System.Windows.Forms.PictureBox();
             this.digit_ht = new System.Windows.Forms.PictureBox();
             this.digit_he = new System.Windows.Forms.PictureBox();
@@ -42,7 +42,7 @@ namespace tortevio
             ((System.ComponentModel.ISupportInitialize)(this.digit_mt)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.digit_pe)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.digit_pt)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.ditit_kp)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.digit_kp)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.digit_hsz)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.digit_ht)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.digit_he)).BeginInit();
@@ -80,14 +80,14 @@ namespace tortevio
             this.digit_pt.TabIndex = 3;
             this.digit_pt.TabStop = false;
             // 
-            // ditit_kp
+            // digit_kp
             // 
-            this.ditit_kp.Image = global::tortevio.Properties.Resources.nagy_kettospont;
-            this.ditit_kp.Location = new System.Drawing.Point(107, 22);
-            this.ditit_kp.Name = "ditit_kp";
-            this.ditit_kp.Size = new System.Drawing.Size(13, 36);
-            this.ditit_kp.TabIndex = 4;
-            this.ditit_kp.TabStop = false;
+            this.digit_kp.Image = global::tortevio.Properties.Resources.nagy_kettospont;
+            this.digit_kp.Location = new System.Drawing.Point(107, 22);
+            this.digit_kp.Name = "digit_kp";
+            this.digit_kp.Size = new System.Drawing.Size(13, 36);
+            this.digit_kp.TabIndex = 4;
+            this.digit_kp.TabStop = false;
             // 
             // digit_hsz
             // 
@@ -126,7 +126,7 @@ namespace tortevio
             this.Controls.Add(this.digit_he);
             this.Controls.Add(this.digit_ht);
             this.Controls.Add(this.digit_hsz);
-            this.Controls.Add(this.ditit_kp);
+            this.Controls.Add(this.digit_kp);
             this.Controls.Add(this.digit_pt);
             this.Controls.Add(this.digit_pe);
             this.Controls.Add(this.digit_mt);
@@ -138,7 +138,7 @@ namespace tortevio
             ((System.ComponentModel.ISupportInitialize)(this.digit_mt)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.digit_pe)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.digit_pt)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.ditit_kp)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.digit_kp)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.digit_hsz)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.digit_ht)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.digit_he)).EndInit();

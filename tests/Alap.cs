@@ -136,7 +136,7 @@ namespace tortevio.Tests
         protected static void Betolt(Form_Main f, string nev)
         {
             Valaszol((Form_Betolt b) => { Kivalaszt(b, nev); Katt(b, "imbOk_Click"); });
-            Katt(f, "pcbBetolt_Click");
+            Katt(f, "imbBetolt_Click");
         }
 
         protected static void Eger(Control c, string esemeny, int x, int y)

@@ -110,7 +110,7 @@ namespace tortevio.Tests
                 Kivalaszt(b, "Fa 1");
                 Katt(b, "imbOk_Click");
             });
-            Katt(fo, "pcbBetolt_Click");
+            Katt(fo, "imbBetolt_Click");
 
             Assert.Equal(new[] { "Cica", "Fa 1", "Fenyőfa", "Hal", "Háromszög", "Házikó 1", "Saját" }, mind.OrderBy(s => s, StringComparer.Ordinal));
             Assert.Equal(new[] { "Cica", "Hal" }, allatok.OrderBy(s => s));
@@ -261,7 +261,7 @@ namespace tortevio.Tests
             Valaszol<Form_Eredmenylista>(l =>
             {
                 sor = l.Controls.OfType<Label>().Select(x => x.Text).ToArray();
-                Hiv(l, "Form_Nevjegy_Click", l, EventArgs.Empty);
+                Hiv(l, "Form_Eredmenylista_Click", l, EventArgs.Empty);
             });
             Valaszol<Form_Eredmeny>(e =>
             {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace tortevio
 {
     //Custom area. Can contain controls, paint semi-transparent image.
-    public class UvegPAnel : Panel
+    public class UvegPanel : Panel
     {
         private System.ComponentModel.IContainer components;
         
@@ -18,7 +18,7 @@ namespace tortevio
         private Image imgRight = Properties.Resources.uveglap2_n3;
         
         //Constructor
-        public UvegPAnel()
+        public UvegPanel()
         {
             // Double buffering with all painting in WM_PAINT keeps the semi-transparent strip from
             // flickering when it is repainted.
@@ -67,7 +67,7 @@ namespace tortevio
         {
             this.SuspendLayout();
             // 
-            // UvegPAnel
+            // UvegPanel
             // 
             this.Size = new System.Drawing.Size(50, 50);
             this.ResumeLayout(false);

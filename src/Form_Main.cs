@@ -14,7 +14,7 @@ namespace tortevio
 {
     public class Form_Main : Form
     {
-        #region Ojjektumok
+        #region Objektumok
 
         private IContainer components;
         private ListView list;
@@ -212,7 +212,7 @@ namespace tortevio
             // imbHangism
             // 
             this.imbHangism.BackColor = Color.Transparent;
-            this.imbHangism.Image = (Image)Resources.utolso_hang_ismetl_a1;
+            this.imbHangism.Image = Resources.utolso_hang_ismetl_a1;
             this.imbHangism.Location = new Point(81, 350);
             this.imbHangism.Name = "imbHangism";
             this.imbHangism.Size = new Size(76, 49);
@@ -234,7 +234,7 @@ namespace tortevio
             // imbBetolt
             // 
             this.imbBetolt.BackColor = Color.Transparent;
-            this.imbBetolt.Image = (Image)Resources.betoltes_a1;
+            this.imbBetolt.Image = Resources.betoltes_a1;
             this.imbBetolt.Location = new Point(7, 12);
             this.imbBetolt.Name = "imbBetolt";
             this.imbBetolt.Size = new Size(153, 48);
@@ -272,7 +272,7 @@ namespace tortevio
             // imbKezd
             // 
             this.imbKezd.BackColor = Color.Transparent;
-            this.imbKezd.Image = (Image)Resources.kezd_a1;
+            this.imbKezd.Image = Resources.kezd_a1;
             this.imbKezd.Location = new Point(7, 66);
             this.imbKezd.Name = "imbKezd";
             this.imbKezd.Size = new Size(76, 49);
@@ -284,7 +284,7 @@ namespace tortevio
             // imbMegallit
             // 
             this.imbMegallit.BackColor = Color.Transparent;
-            this.imbMegallit.Image = (Image)Resources.megallit_a1;
+            this.imbMegallit.Image = Resources.megallit_a1;
             this.imbMegallit.Location = new Point(83, 66);
             this.imbMegallit.Name = "imbMegallit";
             this.imbMegallit.Size = new Size(76, 49);
@@ -350,11 +350,11 @@ namespace tortevio
             // pcbNyil_BF
             // 
             this.pcbNyil_BF.BackColor = Color.Transparent;
-            this.pcbNyil_BF.Image = (Image)Resources.Nyil_BF_a0;
+            this.pcbNyil_BF.Image = Resources.Nyil_BF_a0;
             this.pcbNyil_BF.Location = new Point(75, 26);
             this.pcbNyil_BF.Name = "pcbNyil_BF";
-            this.pcbNyil_BF.OffImage = (Image)Resources.Nyil_BF_a0;
-            this.pcbNyil_BF.OnImage = (Image)Resources.Nyil_BF_a1;
+            this.pcbNyil_BF.OffImage = Resources.Nyil_BF_a0;
+            this.pcbNyil_BF.OnImage = Resources.Nyil_BF_a1;
             this.pcbNyil_BF.Size = new Size(48, 47);
             this.pcbNyil_BF.TabIndex = 23;
             this.pcbNyil_BF.TabStop = false;
@@ -362,11 +362,11 @@ namespace tortevio
             // pcbNyil_B
             // 
             this.pcbNyil_B.BackColor = Color.Transparent;
-            this.pcbNyil_B.Image = (Image)Resources.Nyil_B_a0;
+            this.pcbNyil_B.Image = Resources.Nyil_B_a0;
             this.pcbNyil_B.Location = new Point(53, 72);
             this.pcbNyil_B.Name = "pcbNyil_B";
-            this.pcbNyil_B.OffImage = (Image)Resources.Nyil_B_a0;
-            this.pcbNyil_B.OnImage = (Image)Resources.Nyil_B_a1;
+            this.pcbNyil_B.OffImage = Resources.Nyil_B_a0;
+            this.pcbNyil_B.OnImage = Resources.Nyil_B_a1;
             this.pcbNyil_B.Size = new Size(60, 30);
             this.pcbNyil_B.TabIndex = 22;
             this.pcbNyil_B.TabStop = false;
@@ -374,11 +374,11 @@ namespace tortevio
             // pcbNyil_BL
             // 
             this.pcbNyil_BL.BackColor = Color.Transparent;
-            this.pcbNyil_BL.Image = (Image)Resources.Nyil_BL_a0;
+            this.pcbNyil_BL.Image = Resources.Nyil_BL_a0;
             this.pcbNyil_BL.Location = new Point(74, 101);
             this.pcbNyil_BL.Name = "pcbNyil_BL";
-            this.pcbNyil_BL.OffImage = (Image)Resources.Nyil_BL_a0;
-            this.pcbNyil_BL.OnImage = (Image)Resources.Nyil_BL_a1;
+            this.pcbNyil_BL.OffImage = Resources.Nyil_BL_a0;
+            this.pcbNyil_BL.OnImage = Resources.Nyil_BL_a1;
             this.pcbNyil_BL.Size = new Size(48, 48);
             this.pcbNyil_BL.TabIndex = 21;
             this.pcbNyil_BL.TabStop = false;
@@ -386,11 +386,11 @@ namespace tortevio
             // pcbNyil_L
             // 
             this.pcbNyil_L.BackColor = Color.Transparent;
-            this.pcbNyil_L.Image = (Image)Resources.Nyil_L_a0;
+            this.pcbNyil_L.Image = Resources.Nyil_L_a0;
             this.pcbNyil_L.Location = new Point(121, 112);
             this.pcbNyil_L.Name = "pcbNyil_L";
-            this.pcbNyil_L.OffImage = (Image)Resources.Nyil_L_a0;
-            this.pcbNyil_L.OnImage = (Image)Resources.Nyil_L_a1;
+            this.pcbNyil_L.OffImage = Resources.Nyil_L_a0;
+            this.pcbNyil_L.OnImage = Resources.Nyil_L_a1;
             this.pcbNyil_L.Size = new Size(30, 60);
             this.pcbNyil_L.TabIndex = 20;
             this.pcbNyil_L.TabStop = false;
@@ -398,11 +398,11 @@ namespace tortevio
             // pcbNyil_JL
             // 
             this.pcbNyil_JL.BackColor = Color.Transparent;
-            this.pcbNyil_JL.Image = (Image)Resources.Nyil_JL_a0;
+            this.pcbNyil_JL.Image = Resources.Nyil_JL_a0;
             this.pcbNyil_JL.Location = new Point(150, 101);
             this.pcbNyil_JL.Name = "pcbNyil_JL";
-            this.pcbNyil_JL.OffImage = (Image)Resources.Nyil_JL_a0;
-            this.pcbNyil_JL.OnImage = (Image)Resources.Nyil_JL_a1;
+            this.pcbNyil_JL.OffImage = Resources.Nyil_JL_a0;
+            this.pcbNyil_JL.OnImage = Resources.Nyil_JL_a1;
             this.pcbNyil_JL.Size = new Size(47, 47);
             this.pcbNyil_JL.TabIndex = 19;
             this.pcbNyil_JL.TabStop = false;
@@ -410,11 +410,11 @@ namespace tortevio
             // pcbNyil_J
             // 
             this.pcbNyil_J.BackColor = Color.Transparent;
-            this.pcbNyil_J.Image = (Image)Resources.Nyil_J_a0;
+            this.pcbNyil_J.Image = Resources.Nyil_J_a0;
             this.pcbNyil_J.Location = new Point(160, 72);
             this.pcbNyil_J.Name = "pcbNyil_J";
-            this.pcbNyil_J.OffImage = (Image)Resources.Nyil_J_a0;
-            this.pcbNyil_J.OnImage = (Image)Resources.Nyil_J_a1;
+            this.pcbNyil_J.OffImage = Resources.Nyil_J_a0;
+            this.pcbNyil_J.OnImage = Resources.Nyil_J_a1;
             this.pcbNyil_J.Size = new Size(59, 30);
             this.pcbNyil_J.TabIndex = 18;
             this.pcbNyil_J.TabStop = false;
@@ -422,11 +422,11 @@ namespace tortevio
             // pcbNyil_JF
             // 
             this.pcbNyil_JF.BackColor = Color.Transparent;
-            this.pcbNyil_JF.Image = (Image)Resources.Nyil_JF_a0;
+            this.pcbNyil_JF.Image = Resources.Nyil_JF_a0;
             this.pcbNyil_JF.Location = new Point(150, 25);
             this.pcbNyil_JF.Name = "pcbNyil_JF";
-            this.pcbNyil_JF.OffImage = (Image)Resources.Nyil_JF_a0;
-            this.pcbNyil_JF.OnImage = (Image)Resources.Nyil_JF_a1;
+            this.pcbNyil_JF.OffImage = Resources.Nyil_JF_a0;
+            this.pcbNyil_JF.OnImage = Resources.Nyil_JF_a1;
             this.pcbNyil_JF.Size = new Size(47, 48);
             this.pcbNyil_JF.TabIndex = 17;
             this.pcbNyil_JF.TabStop = false;
@@ -434,11 +434,11 @@ namespace tortevio
             // pcbNyil_F
             // 
             this.pcbNyil_F.BackColor = Color.Transparent;
-            this.pcbNyil_F.Image = (Image)Resources.Nyil_F_a0;
+            this.pcbNyil_F.Image = Resources.Nyil_F_a0;
             this.pcbNyil_F.Location = new Point(122, 4);
             this.pcbNyil_F.Name = "pcbNyil_F";
-            this.pcbNyil_F.OffImage = (Image)Resources.Nyil_F_a0;
-            this.pcbNyil_F.OnImage = (Image)Resources.Nyil_F_a1;
+            this.pcbNyil_F.OffImage = Resources.Nyil_F_a0;
+            this.pcbNyil_F.OnImage = Resources.Nyil_F_a1;
             this.pcbNyil_F.Size = new Size(29, 59);
             this.pcbNyil_F.TabIndex = 16;
             this.pcbNyil_F.TabStop = false;
@@ -446,11 +446,11 @@ namespace tortevio
             // pcbKez
             // 
             this.pcbKez.BackColor = Color.Transparent;
-            this.pcbKez.Image = (Image)Resources.Kez_a0;
+            this.pcbKez.Image = Resources.Kez_a0;
             this.pcbKez.Location = new Point(209, 8);
             this.pcbKez.Name = "pcbKez";
-            this.pcbKez.OffImage = (Image)Resources.Kez_a0;
-            this.pcbKez.OnImage = (Image)Resources.Kez_a1;
+            this.pcbKez.OffImage = Resources.Kez_a0;
+            this.pcbKez.OnImage = Resources.Kez_a1;
             this.pcbKez.Size = new Size(56, 55);
             this.pcbKez.TabIndex = 15;
             this.pcbKez.TabStop = false;
@@ -458,11 +458,11 @@ namespace tortevio
             // pcbSziv
             // 
             this.pcbSziv.BackColor = Color.Transparent;
-            this.pcbSziv.Image = (Image)Resources.Sziv_a0;
+            this.pcbSziv.Image = Resources.Sziv_a0;
             this.pcbSziv.Location = new Point(8, 7);
             this.pcbSziv.Name = "pcbSziv";
-            this.pcbSziv.OffImage = (Image)Resources.Sziv_a0;
-            this.pcbSziv.OnImage = (Image)Resources.Sziv_a1;
+            this.pcbSziv.OffImage = Resources.Sziv_a0;
+            this.pcbSziv.OnImage = Resources.Sziv_a1;
             this.pcbSziv.Size = new Size(56, 55);
             this.pcbSziv.TabIndex = 14;
             this.pcbSziv.TabStop = false;
@@ -503,7 +503,7 @@ namespace tortevio
             // 
             this.imbPrint.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
             this.imbPrint.BackColor = Color.Transparent;
-            this.imbPrint.Image = (Image)Resources.nyomtatas_a1;
+            this.imbPrint.Image = Resources.nyomtatas_a1;
             this.imbPrint.Location = new Point(473, 17);
             this.imbPrint.Name = "imbPrint";
             this.imbPrint.Size = new Size(67, 67);
@@ -516,7 +516,7 @@ namespace tortevio
             this.imsLepes.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
             this.imsLepes.BackColor = Color.Transparent;
             this.imsLepes.Change = true;
-            this.imsLepes.Image = (Image)Resources.lepes_szamolas_a1;
+            this.imsLepes.Image = Resources.lepes_szamolas_a1;
             this.imsLepes.Location = new Point(332, 101);
             this.imsLepes.Name = "imsLepes";
             this.imsLepes.On = false;
@@ -531,7 +531,7 @@ namespace tortevio
             this.imsHang.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
             this.imsHang.BackColor = Color.Transparent;
             this.imsHang.Change = true;
-            this.imsHang.Image = (Image)Resources.hang_ki_a1;
+            this.imsHang.Image = Resources.hang_ki_a1;
             this.imsHang.Location = new Point(266, 101);
             this.imsHang.Name = "imsHang";
             this.imsHang.On = false;
@@ -544,7 +544,7 @@ namespace tortevio
             // 
             this.imbNagyit.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
             this.imbNagyit.BackColor = Color.Transparent;
-            this.imbNagyit.Image = (Image)Resources.nagyitas_plusz_a1;
+            this.imbNagyit.Image = Resources.nagyitas_plusz_a1;
             this.imbNagyit.Location = new Point(469, 101);
             this.imbNagyit.Name = "imbNagyit";
             this.imbNagyit.Size = new Size(67, 67);
@@ -556,7 +556,7 @@ namespace tortevio
             // 
             this.imbKicsinyit.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
             this.imbKicsinyit.BackColor = Color.Transparent;
-            this.imbKicsinyit.Image = (Image)Resources.nagyitas_minusz_a1;
+            this.imbKicsinyit.Image = Resources.nagyitas_minusz_a1;
             this.imbKicsinyit.Location = new Point(403, 101);
             this.imbKicsinyit.Name = "imbKicsinyit";
             this.imbKicsinyit.Size = new Size(67, 67);
@@ -665,7 +665,6 @@ namespace tortevio
             this.ResumeLayout(false);
         }
 
-        // Methods
         public Form_Main()
         {
             this.simpleSound = new SoundPlayer(Resources.hiba);
@@ -782,10 +781,6 @@ namespace tortevio
                     return;
                 }
             }
-            if (!this.rajzPanel1.jatek)
-            {
-                return;
-            }
             // After one wrong click, every further click counts as a mistake wherever it lands,
             // until the wrong entries are undone with imbTorol. Each is recorded with index -1 at
             // the clicked point.
@@ -810,19 +805,19 @@ namespace tortevio
                     if (this.listIndex < (this.list.Items.Count - 1))
                     {
                         this.listIndex++;
-                        Lepes lepes3 = (Lepes)this.list.Items[this.listIndex].Tag;
+                        Lepes kovetkezo = (Lepes)this.list.Items[this.listIndex].Tag;
                         // New-start items are never clicked. They are recorded at once, the line
                         // origin jumps to them, and listIndex moves past them to the group's first
                         // real step.
-                        if (lepes3.ujpont)
+                        if (kovetkezo.ujpont)
                         {
-                            Lepes lepes4 = new Lepes(lepes3.kod, lepes3.text, lepes3.x, lepes3.y, this.listIndex);
-                            lepes4.ujpont = true;
-                            this.rajzPanel1.lepesek.Add(lepes4);
-                            this.rajzPanel1.orig_x = lepes3.x;
-                            this.rajzPanel1.orig_y = lepes3.y;
-                            this.rajzPanel1.utolso_x = lepes3.x;
-                            this.rajzPanel1.utolso_y = lepes3.y;
+                            Lepes kezdo = new Lepes(kovetkezo.kod, kovetkezo.text, kovetkezo.x, kovetkezo.y, this.listIndex);
+                            kezdo.ujpont = true;
+                            this.rajzPanel1.lepesek.Add(kezdo);
+                            this.rajzPanel1.orig_x = kovetkezo.x;
+                            this.rajzPanel1.orig_y = kovetkezo.y;
+                            this.rajzPanel1.utolso_x = kovetkezo.x;
+                            this.rajzPanel1.utolso_y = kovetkezo.y;
                             this.listIndex++;
                         }
                         this.list.Items[this.listIndex].Selected = true;
@@ -919,35 +914,35 @@ namespace tortevio
             }
             if (Common.Nev != "")
             {
-                XmlElement element = Common.OlvasAllapot();
-                if (element != null)
+                XmlElement allapot = Common.OlvasAllapot();
+                if (allapot != null)
                 {
-                    string innerText = element.Attributes["nev"].Value;
+                    string mintaNev = allapot.Attributes["nev"].Value;
                     XmlDocument document = new XmlDocument();
                     document.LoadXml(Resources.mintak);
-                    XmlElement element2 = (XmlElement)document.SelectSingleNode("/mintak/minta[@nev='" + innerText + "']");
-                    if (element2 != null)
+                    XmlElement xMinta = (XmlElement)document.SelectSingleNode("/mintak/minta[@nev='" + mintaNev + "']");
+                    if (xMinta != null)
                     {
-                        this.Betolt(element2);
+                        this.Betolt(xMinta);
                         // "pont" is the listIndex written by MentAllapot when the form closed.
-                        int num = int.Parse(element.Attributes["pont"].Value);
+                        int pont = int.Parse(allapot.Attributes["pont"].Value);
                         this.rajzPanel1.lepesek = new ArrayList();
                         this.rajzPanel1.utolso_x = this.rajzPanel1.orig_x;
                         this.rajzPanel1.utolso_y = this.rajzPanel1.orig_y;
-                        foreach (ListViewItem item3 in this.list.Items)
+                        foreach (ListViewItem item in this.list.Items)
                         {
-                            item3.ImageIndex = -1;
+                            item.ImageIndex = -1;
                         }
                         this.rajzPanel1.Refresh();
                         this.listIndex = 0;
                         Lepes tag = (Lepes)this.list.Items[this.listIndex].Tag;
                         if (tag.ujpont)
                         {
-                            Lepes lepes2 = new Lepes(tag.kod, tag.text, tag.x, tag.y, this.listIndex);
-                            lepes2.ujpont = true;
-                            this.rajzPanel1.lepesek.Add(lepes2);
-                            this.rajzPanel1.orig_x = ((Lepes)this.list.Items[this.listIndex].Tag).x;
-                            this.rajzPanel1.orig_y = ((Lepes)this.list.Items[this.listIndex].Tag).y;
+                            Lepes kezdo = new Lepes(tag.kod, tag.text, tag.x, tag.y, this.listIndex);
+                            kezdo.ujpont = true;
+                            this.rajzPanel1.lepesek.Add(kezdo);
+                            this.rajzPanel1.orig_x = tag.x;
+                            this.rajzPanel1.orig_y = tag.y;
                             this.listIndex++;
                             this.rajzPanel1.Refresh();
                         }
@@ -961,7 +956,7 @@ namespace tortevio
                         this.running = true;
                         // Replays the saved number of correct steps through Lep, which plays no
                         // sound. New-start items are skipped just as in play.
-                        while (this.listIndex < num)
+                        while (this.listIndex < pont)
                         {
                             this.Lep();
                         }
@@ -969,8 +964,8 @@ namespace tortevio
                         this.rajzPanel1.cursor_x = this.rajzPanel1.utolso_x;
                         this.rajzPanel1.cursor_y = this.rajzPanel1.utolso_y;
                         this.rajzPanel1.Refresh();
-                        this.eredmPanel.Ido = int.Parse(element.Attributes["ido"].Value);
-                        this.eredmPanel.Hibak = int.Parse(element.Attributes["hiba"].Value);
+                        this.eredmPanel.Ido = int.Parse(allapot.Attributes["ido"].Value);
+                        this.eredmPanel.Hibak = int.Parse(allapot.Attributes["hiba"].Value);
                     }
                 }
             }
@@ -991,16 +986,16 @@ namespace tortevio
             if (this.listIndex < (this.list.Items.Count - 1))
             {
                 this.listIndex++;
-                Lepes lepes2 = (Lepes)this.list.Items[this.listIndex].Tag;
-                if (lepes2.ujpont)
+                Lepes kovetkezo = (Lepes)this.list.Items[this.listIndex].Tag;
+                if (kovetkezo.ujpont)
                 {
-                    Lepes lepes3 = new Lepes(lepes2.kod, lepes2.text, lepes2.x, lepes2.y, this.listIndex);
-                    lepes3.ujpont = true;
-                    this.rajzPanel1.lepesek.Add(lepes3);
-                    this.rajzPanel1.orig_x = lepes2.x;
-                    this.rajzPanel1.orig_y = lepes2.y;
-                    this.rajzPanel1.utolso_x = lepes2.x;
-                    this.rajzPanel1.utolso_y = lepes2.y;
+                    Lepes kezdo = new Lepes(kovetkezo.kod, kovetkezo.text, kovetkezo.x, kovetkezo.y, this.listIndex);
+                    kezdo.ujpont = true;
+                    this.rajzPanel1.lepesek.Add(kezdo);
+                    this.rajzPanel1.orig_x = kovetkezo.x;
+                    this.rajzPanel1.orig_y = kovetkezo.y;
+                    this.rajzPanel1.utolso_x = kovetkezo.x;
+                    this.rajzPanel1.utolso_y = kovetkezo.y;
                     this.listIndex++;
                 }
                 this.list.Items[this.listIndex].Selected = true;
@@ -1056,21 +1051,21 @@ namespace tortevio
             this.list.Items.Clear();
             // Separate start items are listed only when the pattern has more than one point group.
             // A single group starts from the origin set below.
-            bool flag = this.jatekMinta.pontok.Count > 1;
-            bool flag2 = true;
+            bool tobbKezdopont = this.jatekMinta.pontok.Count > 1;
+            bool elso = true;
             foreach (Pontok pontok in this.jatekMinta.pontok)
             {
-                if (flag2)
+                if (elso)
                 {
                     this.rajzPanel1.orig_x = pontok.orig_x;
                     this.rajzPanel1.orig_y = pontok.orig_y;
                     this.rajzPanel1.utolso_x = pontok.orig_x;
                     this.rajzPanel1.utolso_y = pontok.orig_y;
-                    flag2 = false;
+                    elso = false;
                 }
                 origX = pontok.orig_x;
                 origY = pontok.orig_y;
-                if (flag)
+                if (tobbKezdopont)
                 {
                     string lepesSzoveg = "Új kezdő(" + origX.ToString() + ";" + origY.ToString() + ")";
                     string lepesKod = "uj(" + origX.ToString() + ";" + origY.ToString() + ")";
@@ -1086,10 +1081,10 @@ namespace tortevio
                     // KodToLepes moves origX and origY by the step. Each Tag therefore stores the
                     // point reached after it, and the next step starts from there.
                     string text = Minta.KodToLepes(kod, ref origX, ref origY);
-                    ListViewItem item2 = new ListViewItem("");
-                    item2.SubItems.Add(text);
-                    item2.Tag = new Lepes(kod, text, origX, origY, 0);
-                    this.list.Items.Add(item2);
+                    ListViewItem item = new ListViewItem("");
+                    item.SubItems.Add(text);
+                    item.Tag = new Lepes(kod, text, origX, origY, 0);
+                    this.list.Items.Add(item);
                 }
             }
             // One extra pixel keeps the last grid line, at width*osztas, inside the panel.
@@ -1145,9 +1140,9 @@ namespace tortevio
                 this.rajzPanel1.lepesek = new ArrayList();
                 this.rajzPanel1.utolso_x = this.rajzPanel1.orig_x;
                 this.rajzPanel1.utolso_y = this.rajzPanel1.orig_y;
-                foreach (ListViewItem item2 in this.list.Items)
+                foreach (ListViewItem item in this.list.Items)
                 {
-                    item2.ImageIndex = -1;
+                    item.ImageIndex = -1;
                 }
                 this.rajzPanel1.Refresh();
                 this.eredmPanel.Reset();
@@ -1157,11 +1152,11 @@ namespace tortevio
                 // once, and play starts at the step after it.
                 if (tag.ujpont)
                 {
-                    Lepes lepes2 = new Lepes(tag.kod, tag.text, tag.x, tag.y, this.listIndex);
-                    lepes2.ujpont = true;
-                    this.rajzPanel1.lepesek.Add(lepes2);
-                    this.rajzPanel1.orig_x = ((Lepes)this.list.Items[this.listIndex].Tag).x;
-                    this.rajzPanel1.orig_y = ((Lepes)this.list.Items[this.listIndex].Tag).y;
+                    Lepes kezdo = new Lepes(tag.kod, tag.text, tag.x, tag.y, this.listIndex);
+                    kezdo.ujpont = true;
+                    this.rajzPanel1.lepesek.Add(kezdo);
+                    this.rajzPanel1.orig_x = tag.x;
+                    this.rajzPanel1.orig_y = tag.y;
                     // After a finished round orig still holds the last group's start.
                     this.rajzPanel1.utolso_x = tag.x;
                     this.rajzPanel1.utolso_y = tag.y;
@@ -1283,9 +1278,9 @@ namespace tortevio
             // everything has been undone.
             if (this.rajzPanel1.lepesek.Count > 0)
             {
-                Lepes lepes3 = (Lepes)this.rajzPanel1.lepesek[this.rajzPanel1.lepesek.Count - 1];
-                this.rajzPanel1.utolso_x = lepes3.x;
-                this.rajzPanel1.utolso_y = lepes3.y;
+                Lepes utolso = (Lepes)this.rajzPanel1.lepesek[this.rajzPanel1.lepesek.Count - 1];
+                this.rajzPanel1.utolso_x = utolso.x;
+                this.rajzPanel1.utolso_y = utolso.y;
             }
             else
             {
@@ -1351,8 +1346,8 @@ namespace tortevio
             }
             else
             {
-                bool flag = false;
-                bool flag2 = false;
+                bool bal = false;
+                bool jobb = false;
                 int index = 1;
                 // kod is one direction letter followed by the count, or two letters for a diagonal
                 // followed by the count, so it needs at least two characters. Example: "j5"
@@ -1364,12 +1359,12 @@ namespace tortevio
                     {
                         case 'j':
                             this.kivalasztottNyil = this.pcbNyil_J;
-                            flag2 = true;
+                            jobb = true;
                             break;
 
                         case 'b':
                             this.kivalasztottNyil = this.pcbNyil_B;
-                            flag = true;
+                            bal = true;
                             break;
 
                         case 'f':
@@ -1388,7 +1383,7 @@ namespace tortevio
                     index = 2;
                     if (kod[0] == 'j')
                     {
-                        flag2 = true;
+                        jobb = true;
                         if (kod[1] == 'f')
                         {
                             this.kivalasztottNyil = this.pcbNyil_JF;
@@ -1400,7 +1395,7 @@ namespace tortevio
                     }
                     else
                     {
-                        flag = true;
+                        bal = true;
                         if (kod[1] == 'f')
                         {
                             this.kivalasztottNyil = this.pcbNyil_BF;
@@ -1411,7 +1406,7 @@ namespace tortevio
                         }
                     }
                 }
-                if (flag2)
+                if (jobb)
                 {
                     this.pcbKez.On();
                 }
@@ -1419,7 +1414,7 @@ namespace tortevio
                 {
                     this.pcbKez.Off();
                 }
-                if (flag)
+                if (bal)
                 {
                     this.pcbSziv.On();
                 }
@@ -1467,10 +1462,10 @@ namespace tortevio
                     this.eltx = 10f + ((190F - (minta.width * this.osztas)) / 2F);
                     // The step codes are listed above the grid in 5 mm rows, ceil(Lepes/9) rows per
                     // column. The grid therefore starts below 30 mm plus that block.
-                    float num = 30f + (((float)Math.Ceiling(minta.Lepes() / 9M)) * 5f);
+                    float fekves = 30f + (((float)Math.Ceiling(minta.Lepes() / 9M)) * 5f);
                     // Centres the grid between the code block and a 10 mm bottom margin. Example: 20
-                    // by 15 cells and 27 steps give osztas 9.5, eltx 10, num 45 and elty 94.75.
-                    this.elty = num + ((((297F - num) - 10F) - (minta.height * this.osztas)) / 2F);
+                    // by 15 cells and 27 steps give osztas 9.5, eltx 10, fekves 45 and elty 94.75.
+                    this.elty = fekves + ((((297F - fekves) - 10F) - (minta.height * this.osztas)) / 2F);
                     prdoc.Print();
                 }
             }
@@ -1487,9 +1482,8 @@ namespace tortevio
 
         private void pd_PrintPage(object sender, PrintPageEventArgs e)
         {
-            Pen pen1 = new Pen(Color.Gray, 0.16f);
-            pen1.DashStyle = DashStyle.Dot;
-            Pen pen2 = new Pen(Color.Black, 0.5f);
+            Pen penRacs = new Pen(Color.Gray, 0.16f);
+            penRacs.DashStyle = DashStyle.Dot;
             SolidBrush brush = new SolidBrush(Color.Black);
             // All coordinates below are in millimetres.
             e.Graphics.PageUnit = GraphicsUnit.Millimeter;
@@ -1500,41 +1494,39 @@ namespace tortevio
             // Using <= draws width+1 and height+1 lines, so both outer edges are included.
             for (i = 0; i <= this.minta.width; i++)
             {
-                e.Graphics.DrawLine(pen1, (i * this.osztas) + this.eltx, 0f + this.elty, (i * this.osztas) + this.eltx, (this.minta.height * this.osztas) + this.elty);
+                e.Graphics.DrawLine(penRacs, (i * this.osztas) + this.eltx, 0f + this.elty, (i * this.osztas) + this.eltx, (this.minta.height * this.osztas) + this.elty);
             }
             for (i = 0; i <= this.minta.height; i++)
             {
-                e.Graphics.DrawLine(pen1, 0f + this.eltx, (i * this.osztas) + this.elty, (this.minta.width * this.osztas) + this.eltx, (i * this.osztas) + this.elty);
+                e.Graphics.DrawLine(penRacs, 0f + this.eltx, (i * this.osztas) + this.elty, (this.minta.width * this.osztas) + this.eltx, (i * this.osztas) + this.elty);
             }
             Font font = new Font("Arial", 16f, FontStyle.Bold);
-            int num2 = (int)Math.Ceiling(this.minta.Lepes() / 9M);
-            int num3 = 0;
-            int num4 = 0;
-            bool flag = this.minta.pontok.Count > 1;
+            int sorok = (int)Math.Ceiling(this.minta.Lepes() / 9M);
+            int sor = 0;
+            int oszlop = 0;
             foreach (Pontok pontok in this.minta.pontok)
             {
                 // Draws a dot of diameter osztas/2.5 centred on each group's start point; osztas/5
                 // is half that diameter.
-                e.Graphics.FillEllipse(brush, (float)(this.eltx + ((pontok.orig_x * this.osztas) - (this.osztas / 5f))), (float)(this.elty + ((pontok.orig_y * this.osztas) - (this.osztas / 5f))), (float)(((float)this.osztas) / 2.5f), (float)(((float)this.osztas) / 2.5f));
-                foreach (string str in pontok.pont)
+                e.Graphics.FillEllipse(brush, this.eltx + ((pontok.orig_x * this.osztas) - (this.osztas / 5f)), this.elty + ((pontok.orig_y * this.osztas) - (this.osztas / 5f)), this.osztas / 2.5f, this.osztas / 2.5f);
+                foreach (string kod in pontok.pont)
                 {
-                    e.Graphics.DrawString(str.ToUpper(), font, brush, new PointF((float)(10 + (num4 * 20)), (float)(25 + (num3 * 5))));
-                    // Codes fill a column of num2 rows, 5 mm apart, then continue in the next
-                    // column 20 mm to the right. Example: with num2 = 3, codes 0–2 go in column 0
+                    e.Graphics.DrawString(kod.ToUpper(), font, brush, new PointF(10 + (oszlop * 20), 25 + (sor * 5)));
+                    // Codes fill a column of sorok rows, 5 mm apart, then continue in the next
+                    // column 20 mm to the right. Example: with sorok = 3, codes 0–2 go in column 0
                     // and codes 3–5 in column 1.
-                    if (num3 < (num2 - 1))
+                    if (sor < (sorok - 1))
                     {
-                        num3++;
+                        sor++;
                     }
                     else
                     {
-                        num4++;
-                        num3 = 0;
+                        oszlop++;
+                        sor = 0;
                     }
                 }
             }
-            pen1.Dispose();
-            pen2.Dispose();
+            penRacs.Dispose();
             brush.Dispose();
             font.Dispose();
         }

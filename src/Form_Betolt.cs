@@ -408,16 +408,16 @@ namespace tortevio
                 listView1.Items.Add(item);
             }
             //Load saved pattern
-            string pataM= Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Varázsvonal";
+            string mintaMappa = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Varázsvonal";
             
-            if (System.IO.Directory.Exists(pataM))
+            if (System.IO.Directory.Exists(mintaMappa))
             {
                 XmlDocument doc = new XmlDocument();
                 // External DTDs and entities in user files are not resolved.
                 doc.XmlResolver = null;
 
                 //Iterate through the files
-                foreach (string file in System.IO.Directory.GetFiles(pataM, "*.vvm"))
+                foreach (string file in System.IO.Directory.GetFiles(mintaMappa, "*.vvm"))
                 {
                     // Each file is loaded separately, so one unreadable file or missing attribute
                     // only shows a message and the rest still load. A file without a /minta root
@@ -705,10 +705,8 @@ namespace tortevio
         private void pd_PrintPage(object sender, PrintPageEventArgs e)
         {
             //Create pens for drawing
-            Pen penKek = new Pen(Color.Gray, 0.16f);
-            penKek.DashStyle = DashStyle.Dot;
-
-            Pen penFekete = new Pen(Color.Black, 0.5f);
+            Pen penRacs = new Pen(Color.Gray, 0.16f);
+            penRacs.DashStyle = DashStyle.Dot;
 
             SolidBrush sbBrush = new SolidBrush(Color.Black);
 
@@ -720,12 +718,12 @@ namespace tortevio
             //Draw grids
             for (int i = 0; i <= minta.width; i++)
             {
-                e.Graphics.DrawLine(penKek, i * osztas + eltx, 0 + elty, i * osztas + eltx, minta.height * osztas + elty);
+                e.Graphics.DrawLine(penRacs, i * osztas + eltx, 0 + elty, i * osztas + eltx, minta.height * osztas + elty);
             }
 
             for (int i = 0; i <= minta.height; i++)
             {
-                e.Graphics.DrawLine(penKek, 0 + eltx, i * osztas + elty, minta.width * osztas + eltx, i * osztas + elty);
+                e.Graphics.DrawLine(penRacs, 0 + eltx, i * osztas + elty, minta.width * osztas + eltx, i * osztas + elty);
             }
 
             //Draw starting points and step codes
@@ -733,40 +731,36 @@ namespace tortevio
             // With this many rows there are at most 9 columns of codes, 20 mm apart, so the last
             // one starts at 170 mm.
             int sorok = (int)Math.Ceiling(minta.Lepes() / (decimal)9);
-            int ido = 0;
-            int darab = 0;
+            int sor = 0;
+            int oszlop = 0;
             
-            bool fekete = (minta.pontok.Count > 1);
-            foreach (Pontok pponts in minta.pontok)
+            foreach (Pontok pontok in minta.pontok)
             {
                 // The dot is osztas/2.5 wide and is shifted by half of that to centre it on the
                 // start point. For example, osztas 10 gives a 4 mm dot.
-                e.Graphics.FillEllipse(sbBrush, eltx + pponts.orig_x * osztas - osztas / 5, elty + pponts.orig_y * osztas - osztas / 5, (float)osztas / 2.5f, (float)osztas / 2.5f);
-                foreach (string pont in pponts.pont)
+                e.Graphics.FillEllipse(sbBrush, eltx + pontok.orig_x * osztas - osztas / 5, elty + pontok.orig_y * osztas - osztas / 5, osztas / 2.5f, osztas / 2.5f);
+                foreach (string kod in pontok.pont)
                 {
                     //Draw step code
                     // At the code's place through the world transform: libgdiplus takes a DrawString
                     // origin on a millimetre printer page in points.
-                    e.Graphics.TranslateTransform(10 + darab * 20, 25 + ido * 5);
-                    e.Graphics.DrawString(pont.ToUpper(), drawFont, sbBrush, new PointF(0, 0));
+                    e.Graphics.TranslateTransform(10 + oszlop * 20, 25 + sor * 5);
+                    e.Graphics.DrawString(kod.ToUpper(), drawFont, sbBrush, new PointF(0, 0));
                     e.Graphics.ResetTransform();
                     // Codes fill a column top to bottom, sorok at a time, then continue in the
                     // next column. For example, 20 codes in 3 rows make 7 columns.
-                    if (ido < sorok - 1)
+                    if (sor < sorok - 1)
                     {
-                        ido++;
+                        sor++;
                     }
                     else
                     {
-                        darab++;
-                        ido = 0;
-                        continue;
+                        oszlop++;
+                        sor = 0;
                     }
-
                 }
             }
-            penKek.Dispose();
-            penFekete.Dispose();
+            penRacs.Dispose();
             sbBrush.Dispose();
             drawFont.Dispose();
         }

@@ -55,11 +55,11 @@ namespace tortevio
         {
             int result = 0;
             // a pontok számát vissza kell adni
-            bool b = pontok.Count > 1;
-            foreach (Pontok ppp in pontok)
+            bool tobbKezdopont = pontok.Count > 1;
+            foreach (Pontok csoport in pontok)
             {
-                if (b) result++; // a pontok kezdete külön az elemek számában
-                result += ppp.pont.Count;
+                if (tobbKezdopont) result++; // a pontok kezdete külön az elemek számában
+                result += csoport.pont.Count;
             }
             return result;
         }
@@ -131,35 +131,35 @@ namespace tortevio
         /// </summary>
         public static string LepesToKod(ref string text, int dx, int dy)
         {
-            string z = null;
+            string kod = null;
             if (dx < 0)
             {
-                z = "j";
+                kod = "j";
                 text = "Jobbra";
             }
             else if (dx > 0)
             {
-                z = "b";
+                kod = "b";
                 text = "Balra";
             }
             if (dy < 0)
             {
-                z += "l";
+                kod += "l";
                 // When dx is 0, text keeps the caller's value, and "Le" or "Fel" is appended to
                 // it.
                 text = text + (text == null ? "" : " ") + "Le";
             }
             else if (dy > 0)
             {
-                z += "f";
+                kod += "f";
                 text = text + (text == null ? "" : " ") + "Fel";
             }
-            // With one axis at 0 or equal magnitudes, k is that magnitude: dx=-3, dy=-3 gives
+            // With one axis at 0 or equal magnitudes, szam is that magnitude: dx=-3, dy=-3 gives
             // "jl3".
-            int k = Math.Abs(dx) | (Math.Abs(dy));
-            z += k.ToString();
-            text = text + " " + k.ToString();
-            return z;
+            int szam = Math.Abs(dx) | (Math.Abs(dy));
+            kod += szam.ToString();
+            text = text + " " + szam.ToString();
+            return kod;
         }
     }
 

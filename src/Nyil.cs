@@ -2,8 +2,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using vvAnim;
-
 namespace tortevio
 {
 	/// <summary>
@@ -29,7 +27,7 @@ namespace tortevio
 		#region Nyil osztaly
 		[
 			Category("Behavior"),
-			Description("Specifies the type of the next form in the wizard."),
+			Description("The picture shown after On is called."),
 			Browsable( true ),
 			EditorBrowsable( EditorBrowsableState.Always )
 		]
@@ -41,7 +39,7 @@ namespace tortevio
 
 		[
 			Category("Behavior"),
-			Description("Specifies the type of the next form in the wizard."),
+			Description("The picture shown after Off is called."),
 			Browsable( true ),
 			EditorBrowsable( EditorBrowsableState.Always )
 		]

@@ -92,17 +92,17 @@ namespace tortevio
 
             vvAnim.vvAnim.Play(Application.StartupPath + "\\..\\Animáció\\anim.dat", 640, 480, true);
 
-            Form_Main f2 = new Form_Main();
-            f2.Show();
+            Form_Main frm_main = new Form_Main();
+            frm_main.Show();
             Application.DoEvents();
 
-            Form_Login f1 = new Form_Login();
-            if (f1.ShowDialog(f2) != DialogResult.OK) return;
-            Common.Nev = f1.Nev;
+            Form_Login frm_login = new Form_Login();
+            if (frm_login.ShowDialog(frm_main) != DialogResult.OK) return;
+            Common.Nev = frm_login.Nev;
 
-            f2.Text = "Varázsvonal Óvodás" + (Common.d ? "(demó)":"") + (Common.Nev.Trim() != "" ? " - " + Common.Nev : "");
-            f2.LoadAllapot();
-            Application.Run(f2);
+            frm_main.Text = "Varázsvonal Óvodás" + (Common.d ? "(demó)":"") + (Common.Nev.Trim() != "" ? " - " + Common.Nev : "");
+            frm_main.LoadAllapot();
+            Application.Run(frm_main);
         }
     }
 }
